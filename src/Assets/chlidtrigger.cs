@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class chlidtrigger : MonoBehaviour {
+	public enemyhitpoint parentstirigger;
+    	void Start ()
+        {
+
+        	}
+
+	
+	void Update ()
+    {
+    	}
+    void OnTriggerStay2D(Collider2D other)
+    {
+		parentstirigger.childtrigger(other);
+    }
+    void OnTriggerEnter2D(Collider2D other)
+    {
+		parentstirigger.childtrigger(other);
+    }
+	void OnTriggerExit2D(Collider2D other){
+		parentstirigger.childtrigger(other);
+	}
+}

@@ -1,0 +1,217 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class doubleboss : MonoBehaviour
+{
+    public string rightweapenname;
+    public string leftweapenname;
+    public string bodyname;
+    public string bossname;
+    public Animation ani;
+    public GameObject player;
+    public float attackcool;
+    public bool canlook;
+    public GameObject canvas;
+    public enemyhitpoint rightweapen;
+    public enemyhitpoint leftweapen;
+    public int lookspeed;
+    public trigger front;
+    public trigger back;
+    public bool lookr;
+    public bool lookl;
+    public enemy hpscr;
+    public float maxhp;
+    public bool attackmove;
+    public float attackmovespeed;
+    public bool paze;
+    public new camera camera;
+    [HideInInspector]
+    public bool life = true;
+    public float damagedd = 1;
+    public void Start()
+    {
+        player = GameObject.Find("player");
+        ani = GetComponent<Animation>();
+        rightweapen = GameObject.Find(rightweapenname).GetComponent<enemyhitpoint>();
+        leftweapen = GameObject.Find(leftweapenname).GetComponent<enemyhitpoint>();
+        hpscr = GameObject.Find(bodyname).GetComponent<enemy>();
+        maxhp = hpscr.hp;
+        canvas = GameObject.Find("Canvas");
+        camera = GameObject.Find("camera").GetComponent<camera>();
+        front = transform.Find("front").GetComponent<trigger>();
+        back = transform.Find("back").GetComponent<trigger>();
+        GameObject.Find("enemy hpbar").transform.Find("Text").GetComponent<Text>().text = bossname;
+    }
+    void Update()
+    {
+
+    }
+
+    public void Lookat2d(int speed)
+    {
+        var dir = player.transform.position - transform.position;
+        dir.Normalize();
+        float target = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
+        float tar = target + 90;
+        transform.rotation = Quaternion.RotateTowards(
+                transform.rotation, Quaternion.Euler(0, 0, tar),
+                speed * Time.deltaTime);
+    }
+    public void attackcooltime(float cool)
+    {
+        attackcool = cool;
+    }
+    public void lookcan(int lspeed)
+    {
+        canlook = true;
+        lookspeed = lspeed;
+    }
+    public void lookcant()
+    {
+        canlook = false;
+    }
+    public void rightCanattack(int damage)
+    {
+        rightweapen.damage = (int)(damagedd * damage);
+        rightweapen.canattack = true;
+    }
+    public void leftCanattack(int damage)
+    {
+        leftweapen.damage = (int)(damagedd * damage);
+        leftweapen.canattack = true;
+    }
+    public void rightCantattack()
+    {
+        rightweapen.canattack = false;
+    }
+    public void leftCantattack()
+    {
+        leftweapen.canattack = false;
+    }
+    public void lookcanrightredoff(int lspeed)
+    {
+        canlook = true;
+        lookspeed = lspeed;
+        rightweapen.redattack = false;
+    }
+    public void lookcanleftredoff(int lspeed)
+    {
+        canlook = true;
+        lookspeed = lspeed;
+        leftweapen.redattack = false;
+    }
+    public void lookcantrightredon()
+    {
+        canlook = false;
+        rightweapen.redattack = true;
+    }
+    public void lookcantleftredon()
+    {
+        canlook = false;
+        leftweapen.redattack = true;
+    }
+    public void lookcanrightcantattack(int lspeed)
+    {
+        canlook = true;
+        lookspeed = lspeed;
+        rightweapen.canattack = false;
+    }
+    public void lookcanleftcantattack(int lspeed)
+    {
+        canlook = true;
+        lookspeed = lspeed;
+        leftweapen.canattack = false;
+    }
+    public void lookcantrightcanattack()
+    {
+        canlook = false;
+        rightweapen.canattack = true;
+    }
+    public void lookcantleftcanattack()
+    {
+        canlook = false;
+        leftweapen.canattack = true;
+    }
+    public void rightredon(int damage)
+    {
+        rightweapen.damage = (int)(damagedd * damage);
+        rightweapen.redattack = true;
+    }
+    public void leftredon(int damage)
+    {
+        leftweapen.damage = (int)(damagedd * damage);
+        leftweapen.redattack = true;
+    }
+    public void rightredoff()
+    {
+        rightweapen.redattack = false;
+    }
+    public void leftredoff()
+    {
+        leftweapen.redattack = false;
+    }
+    public void lookright(int lspeed)
+    {
+        lookspeed = lspeed;
+        lookr = true;
+    }
+    public void lookrightoff()
+    {
+        lookr = false;
+    }
+    public void lookleft(int lspeed)
+    {
+        lookspeed = lspeed;
+        lookl = true;
+    }
+    public void lookleftoff()
+    {
+        lookl = false;
+    }
+    public void attackmoveon(float speed)
+    {
+        attackmove = true;
+        attackmovespeed = speed;
+    }
+    public void attackmoveoff()
+    {
+        attackmove = false;
+    }
+
+    public void camerashake(float time)
+    {
+        camera.shaketime = time;
+    }
+    public void sound(string name)
+    {
+        transform.Find("sound").transform.Find(name).GetComponent<AudioSource>().Play();
+    }
+    public void winend()
+    {
+        winner act = canvas.transform.Find("winmenu").GetComponent<winner>();
+        Time.timeScale = 0;
+        if (act.level > PlayerPrefs.GetInt(bossname))
+        {
+            PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + act.Gold);
+            PlayerPrefs.SetInt(bossname, act.level);
+            act.gameObject.transform.Find("Gold").GetComponent<Text>().text = act.Gold + "G + " + act.soul;
+        }
+        else if (act.level <= PlayerPrefs.GetInt(bossname))
+        {
+            PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + act.Gold/3);
+            act.gameObject.transform.Find("Gold").GetComponent<Text>().text = (act.Gold / 3) + "G + " + act.soul;
+        }
+        PlayerPrefs.SetInt(act.soul, PlayerPrefs.GetInt(act.soul) + 1);
+        if (act.swordorpotion1) { PlayerPrefs.SetInt("canmakesword" + act.unlock1, 1); }
+        else { PlayerPrefs.SetInt("canmakepotion" + act.unlock1, 1); }
+        if (act.swordorpotion2) { PlayerPrefs.SetInt("canmakesword" + act.unlock2, 1); }
+        else { PlayerPrefs.SetInt("canmakepotion" + act.unlock2, 1); }
+        canvas.transform.Find("winmenu").gameObject.SetActive(true);
+        PlayerPrefs.Save();
+    }
+    public void damage()
+    {
+
+    }
+}
