@@ -17,14 +17,17 @@ public static class Scenes
         ["orc1"] = () => Stage(Orc),
     };
 
-    // A fresh profile in the main scene, after its first frame.
+    // A fresh profile in the main scene after its first frame, then the scene asked for after its own first frame.
     public static void Start(string scene = "main")
     {
         Engine.Reset();
         PlayerPrefs.DeleteAll();
         SceneManager.build = name => { if (builders.TryGetValue(name, out Action build)) build(); };
-        SceneManager.LoadScene(scene);
-        Engine.Frame();
+        foreach (string name in scene == "main" ? new[] { scene } : new[] { "main", scene })
+        {
+            SceneManager.LoadScene(name);
+            Engine.Frame();
+        }
     }
 
     public static GameObject Obj(string name, GameObject parent = null, bool active = true, string tag = null)

@@ -45,7 +45,7 @@ namespace UnityEngine
         // Runs frames until the time has passed or the condition holds; tells whether it held.
         public static bool Run(float seconds, Func<bool> until = null, float frame = 1 / 60f)
         {
-            for (float t = 0; t < seconds; t += frame)
+            for (int frames = (int)Math.Round(seconds / frame); frames > 0; frames--)
             {
                 if (until != null && until()) return true;
                 Frame(frame);
