@@ -17,14 +17,15 @@ public static class Scenes
         ["orc1"] = () => Stage(Orc),
     };
 
-    // A fresh profile in the main scene after its first frame, then the scene asked for after its own first frame.
-    public static void Start(string scene = "main")
+    // A fresh profile in the main scene after its first frame, the profile's changes, then the scene asked for after its own first frame.
+    public static void Start(string scene = "main", Action profile = null)
     {
         Engine.Reset();
         PlayerPrefs.DeleteAll();
         SceneManager.build = name => { if (builders.TryGetValue(name, out Action build)) build(); };
         foreach (string name in scene == "main" ? new[] { scene } : new[] { "main", scene })
         {
+            if (name != "main") profile?.Invoke();
             SceneManager.LoadScene(name);
             Engine.Frame();
         }
