@@ -161,12 +161,12 @@ public static class Scenes
         sword.tag = "sword";
         Add<sword>(sword, s =>
         {
-            s.sworddamage = 20; s.swordstamina = 10; s.swordspecialstamina = 25; s.swordspeed = 1;
+            s.sworddamage = 20; s.swordstamina = 10; s.swordspecialstamina = 25; s.swordspeed = 1.25f;
             s.specialattack1 = Clip(0.8f, (0.2f, "attackcandamage", 2f), (0.75f, "attack1false", null));
             s.specialattack2 = Clip(0.8f, (0.2f, "attackcandamage", 2f), (0.75f, "attack1true", null));
         });
         GameObject potion = Obj("potion0", prefabs);
-        Add<potion>(potion, p => { p.secondheal = 10; p.second = 3; p.speed = 1; });
+        Add<potion>(potion, p => { p.secondheal = 10; p.second = 3; p.speed = 2; });
         Add<gamemanager>(Obj("Gamemanager"), g => { g.sword = new[] { sword }; g.potion = new[] { potion }; });
         enemy();
     }
