@@ -171,8 +171,8 @@ public static class Scenes
         enemy();
     }
 
-    // The enemy of a stage: the boss's object with its triggers, sounds, lock-on mark, weapon and body.
-    public static GameObject Enemy(float hp, string weapon, string body)
+    // The enemy of a stage: the boss's object with its triggers, sounds, lock-on mark, weapons and body.
+    public static GameObject Enemy(float hp, string body, params string[] weapons)
     {
         GameObject enemy = Obj("enemy");
         enemy.transform.position = new Vector3(0, 8, 0);
@@ -181,7 +181,7 @@ public static class Scenes
         Add<trigger>(Obj("back", enemy));
         Sound(Obj("sound", enemy), "cut", 0.2f);
         Obj("lockon", enemy, false);
-        if (weapon != null)
+        foreach (string weapon in weapons)
         {
             GameObject w = Obj(weapon, enemy);
             Add<enemyhitpoint>(w);
@@ -194,12 +194,12 @@ public static class Scenes
     }
 
     // A swing of a boss: turns, arms its weapon with the damage, disarms it and sets its cooldown.
-    public static AnimationClip Swing(int damage, string arm = "Canattack", string disarm = "Cantattack") =>
+    static AnimationClip Swing(int damage, string arm = "Canattack", string disarm = "Cantattack") =>
         Clip(1.2f, (0f, "lookcan", 200), (0.4f, "lookcant", null), (0.5f, arm, damage), (0.6f, "camerashake", 0.2f), (0.8f, disarm, null), (1.2f, "attackcooltime", 1f));
 
     static void Orc()
     {
-        GameObject enemy = Enemy(300, "orc weapon", "orc body");
+        GameObject enemy = Enemy(300, "orc body", "orc weapon");
         Animation a = enemy.GetComponent<Animation>();
         a.AddClip(Clip(1f), "orc start");
         a.AddClip(Clip(1f, (0f, "camerashake", 0.5f)), "orc 2paze");
