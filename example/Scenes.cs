@@ -105,6 +105,9 @@ public static class Scenes
         Add<listbutton>(orc, l => { l.stage = "orc"; l.easyneed = "orc"; l.hardneed = "orc"; l.hardneedlevel = 1; });
     }
 
+    // The stage's inactive holder of prefabs.
+    public static GameObject prefabs;
+
     // What every stage holds, then the enemy that the given builder makes.
     public static void Stage(Action enemy)
     {
@@ -155,7 +158,7 @@ public static class Scenes
         Add<camera>(camera);
         Add<AudioSource>(Obj("Main Camera", camera), a => a.clip = new AudioClip { length = 100 });
 
-        GameObject prefabs = Obj("prefabs", active: false);
+        prefabs = Obj("prefabs", active: false);
         GameObject sword = Obj("sword0", prefabs);
         Add<Collider2D>(sword);
         sword.tag = "sword";
