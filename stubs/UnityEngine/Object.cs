@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -15,12 +14,7 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) => (object)o != null && !o.destroyed;
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            GameObject copy = GameObject.Clone((original as GameObject) ?? (original as Component).gameObject);
-            if (original is GameObject) return copy as T;
-            return copy.components[(original as Component).gameObject.components.IndexOf(original as Component)] as T;
-        }
+        public static T Instantiate<T>(T original) where T : Object => GameObject.Clone(original as GameObject) as T;
 
         public static void Destroy(Object obj)
         {
