@@ -237,7 +237,7 @@ public static class Fight
     }
 
     // While a hit window is open and the two are within reach, the trigger messages both ways; and the boss's front and back triggers.
-    public static void Touch(GameObject player, GameObject body, GameObject weapon, GameObject enemy, bool near)
+    static void Touch(GameObject player, GameObject body, GameObject weapon, GameObject enemy, bool near)
     {
         var playerCollider = player.GetComponent<Collider2D>();
         sword sword = player.GetComponentInChildren<sword>();
