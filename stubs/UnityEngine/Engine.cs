@@ -26,7 +26,7 @@ namespace UnityEngine
                 Time.deltaTime = seconds * Time.timeScale;
                 Input.NextFrame(true);
                 foreach (MonoBehaviour script in Scripts<MonoBehaviour>(s => !s.awoken)) Wake(script);
-                foreach (MonoBehaviour script in Scripts<MonoBehaviour>(s => !s.started))
+                foreach (MonoBehaviour script in Scripts<MonoBehaviour>(s => s.awoken && !s.started))
                 {
                     script.started = true;
                     Send(script, "Start");
@@ -42,13 +42,13 @@ namespace UnityEngine
             }
         }
 
-        // Runs frames until the time has passed or the condition holds; tells whether it held.
-        public static bool Run(float seconds, Func<bool> until = null, float frame = 1 / 60f)
+        // Runs frames of 1/60 s until the time has passed or the condition holds; tells whether it held.
+        public static bool Run(float seconds, Func<bool> until = null)
         {
-            for (int frames = (int)Math.Round(seconds / frame); frames > 0; frames--)
+            for (int frames = (int)Math.Round(seconds * 60); frames > 0; frames--)
             {
                 if (until != null && until()) return true;
-                Frame(frame);
+                Frame();
             }
             return until != null && until();
         }
