@@ -16,7 +16,7 @@ namespace UnityEngine
         internal static bool inFrame;
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        // One frame of the given length: load a scene asked for, wake, start, update, advance animations and sounds.
+        // One frame of the given length: load a scene asked for, wake (also what an Awake shows), start, update, advance animations and sounds.
         public static void Frame(float seconds = 1 / 60f)
         {
             SceneManagement.SceneManager.LoadPending();
@@ -25,7 +25,8 @@ namespace UnityEngine
             {
                 Time.deltaTime = seconds * Time.timeScale;
                 Input.NextFrame(true);
-                foreach (MonoBehaviour script in Scripts<MonoBehaviour>(s => !s.awoken)) Wake(script);
+                for (MonoBehaviour[] waking; (waking = Scripts<MonoBehaviour>(s => !s.awoken).ToArray()).Length > 0;)
+                    foreach (MonoBehaviour script in waking) Wake(script);
                 foreach (MonoBehaviour script in Scripts<MonoBehaviour>(s => s.awoken && !s.started))
                 {
                     script.started = true;
