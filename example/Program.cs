@@ -20,14 +20,15 @@ public static class Program
         player player = Scenes.Find<player>("player");
         enemy body = Scenes.Find<enemy>("orc body");
         Transform canvas = GameObject.Find("Canvas").transform;
-        Func<bool> over = () => canvas.Find("winmenu").gameObject.activeSelf || canvas.Find("losemenu").gameObject.activeSelf || Application.quitted;
+        Func<string, bool> shown = menu => canvas.Find(menu).gameObject.activeSelf;
+        Func<bool> over = () => shown("winmenu") || shown("losemenu") || Application.quitted;
         for (int second = 1; second <= 180 && !over(); second++)
         {
             for (int frame = 0; frame < 60 && !over(); frame++) Fight.Step();
             Console.WriteLine($"{second,3}s  player hp {player.hp,6:F1}  stamina {player.stamina,6:F1}  orc hp {body.hp,6:F1}");
         }
-        string end = canvas.Find("winmenu").gameObject.activeSelf ? "the player won: " + canvas.Find("winmenu").Find("Gold").GetComponent<UnityEngine.UI.Text>().text
-            : canvas.Find("losemenu").gameObject.activeSelf ? "the orc won" : "no end within the time";
+        string end = shown("winmenu") ? "the player won: " + canvas.Find("winmenu").Find("Gold").GetComponent<UnityEngine.UI.Text>().text
+            : shown("losemenu") ? "the orc won" : "no end within the time";
         Console.WriteLine(end);
         Console.WriteLine($"Gold {PlayerPrefs.GetInt("Gold")}, low souls {PlayerPrefs.GetInt("lowsoul")}");
     }

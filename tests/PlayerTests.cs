@@ -45,7 +45,7 @@ public class PlayerTests
         Assert.Equal("sword", Sword.name);
         Assert.Equal(30.8f, Sword.finaldamage, 3);
         Assert.Equal(1.25f, Ani["zzi2"].speed);
-        potion potion = Player.GetComponentInChildren<Transform>().Find("in hand").Find("potion").GetComponent<potion>();
+        potion potion = Player.transform.Find("in hand").Find("potion").GetComponent<potion>();
         Assert.False(potion.gameObject.activeSelf);
         Assert.Equal((5, 12f), (potion.amount, potion.finalheal));
         Assert.Equal(2f, Ani["potion1"].speed);
