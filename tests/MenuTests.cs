@@ -87,8 +87,11 @@ public class MenuTests
         Assert.Equal("tutorialenglish", Tap(m => m.tutorial()));
         Assert.Equal("tutorialkorean", Tap(m => m.tutorial(), 1));
         Assert.Equal("credit", Tap(m => m.creditbutton()));
-        Assert.Equal("main", Tap(m => m.quit()));
+        Assert.Equal("main", Tap(m => { m.moverightup(); m.quit(); }));
         Assert.True(Application.quitted);
+        string saved = System.IO.File.ReadAllText("playerprefs.txt");
+        Assert.Contains("first\tint\t1", saved);
+        Assert.Contains("optionmove\tint\t3", saved);
     }
 
     [Fact]

@@ -159,7 +159,8 @@ namespace UnityEngine
     {
         // The stand-in's own: whether the application was quit.
         public static bool quitted { get; internal set; }
-        public static void Quit() => quitted = true;
+        // As Unity does at quit, PlayerPrefs are written to disk.
+        public static void Quit() { PlayerPrefs.Save(); quitted = true; }
         public static int loadedLevel => SceneManagement.SceneManager.Index();
         public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(SceneManagement.SceneManager.Name(index));
     }
