@@ -188,6 +188,7 @@ public class MenuTests
         Assert.Same(orc, Art(0, 0));
         Assert.Same(dark, Art(1, 0));
         Assert.Same(orc, Art(1, 1));
+        Assert.Same(dark, Art(2, 0));
     }
 
     [Fact]

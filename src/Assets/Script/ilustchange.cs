@@ -9,7 +9,7 @@ public class ilustchange : MonoBehaviour {
 	void Start () {
         ilustscreen = GetComponent<Image>();
         if (PlayerPrefs.GetInt("infest moai") == 0 || PlayerPrefs.GetInt("dark lord") == 1 || PlayerPrefs.GetInt("dark lord") == 2) ilustscreen.sprite = orcilust;
-        if (PlayerPrefs.GetInt("infest moai") == 1 && PlayerPrefs.GetInt("dark lord") == 0) ilustscreen.sprite = darkilust;
+        if (PlayerPrefs.GetInt("infest moai") >= 1 && PlayerPrefs.GetInt("dark lord") == 0) ilustscreen.sprite = darkilust;
 	}
 	
 	// Update is called once per frame
