@@ -307,6 +307,14 @@ public class BossTests
         body.hp -= 10;
         Engine.Frame();
         Assert.True(Ani.IsPlaying("goblin damage"));
+        Enemy.SendMessage("superarmeron");
+        Enemy.SendMessage("lookleft", 90);
+        body.hp = 0;
+        Engine.Frame();
+        float turned = Enemy.transform.eulerAngles.z;
+        Engine.Run(0.3f);
+        Assert.True(Ani.IsPlaying("goblin die"));
+        Assert.Equal(turned, Enemy.transform.eulerAngles.z);
     }
 
     static GameObject[] Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag);

@@ -61,6 +61,7 @@ public class goblinswordmaster : boss {
             ani.Play("goblin die");
             attackmove = false;
             lookr = false;
+            lookl = false;
             canlook = false;
             weapen.redattack = false;
             weapen.canattack = false;
