@@ -57,9 +57,8 @@ public class EndTests
         Assert.Equal(0, Time.timeScale);
         Assert.Equal((333, 1, "333G + lowsoul"), (PlayerPrefs.GetInt("Gold"), PlayerPrefs.GetInt("lowsoul"), GoldText));
         Assert.Equal(1, PlayerPrefs.GetInt("canmakesword1"));
-        PlayerPrefs.SetInt("orc", 0);
         Escape();
-        Assert.Equal((1333, 1), (PlayerPrefs.GetInt("Gold"), PlayerPrefs.GetInt("orc")));
+        Assert.Equal((333, 1), (PlayerPrefs.GetInt("Gold"), PlayerPrefs.GetInt("lowsoul")));
     }
 
     [Fact]

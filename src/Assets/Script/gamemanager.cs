@@ -64,7 +64,7 @@ public class gamemanager : MonoBehaviour
             Time.timeScale = 0;
             canvas.transform.Find("losemenu").gameObject.SetActive(true);
         }
-        if (player.enemylife == false && player.life == true && Input.GetKeyDown(KeyCode.Escape))
+        if (player.enemylife == false && player.life == true && Input.GetKeyDown(KeyCode.Escape) && !canvas.transform.Find("winmenu").gameObject.activeSelf)
         { //esc
             camera.shaketime = 0;
             winner winmenu = canvas.transform.Find("winmenu").GetComponent<winner>();
