@@ -166,6 +166,7 @@ public class ShopTests
     public void GearEquipsAnOwnedItemOnly()
     {
         Scenes.Start("item", () => PlayerPrefs.SetInt("getpotion1", 1));
+        Button("gear button").gearbuttonclick();
         Choose("sword1");
         Button("gear button").gearbuttonclick();
         Assert.Equal(0, PlayerPrefs.GetInt("gearsword"));
@@ -180,6 +181,7 @@ public class ShopTests
     public void MakingCosts3000GoldAndNeedsTheRecipe()
     {
         Scenes.Start("item", () => PlayerPrefs.SetInt("Gold", 5000));
+        Button("make button").makebuttonclick();
         Choose("sword1");
         Button("make button").makebuttonclick();
         Assert.Equal(0, PlayerPrefs.GetInt("getsword1"));
@@ -199,6 +201,8 @@ public class ShopTests
     public void TheUpgradeScreenShowsTheNextLevelAndItsCost()
     {
         Scenes.Start("item");
+        Button("upgrade button").upgradebuttonclick();
+        Assert.False(Upgrade.gameObject.activeSelf);
         Choose("sword0");
         Button("upgrade button").upgradebuttonclick();
         Assert.True(Upgrade.gameObject.activeSelf);

@@ -29,7 +29,7 @@ public class itemmanagerbutton : MonoBehaviour
     }
     public void gearbuttonclick()//장착버튼
     {
-        if (null != skin.transform.Find("selectitem").gameObject)
+        if (null != skin.transform.Find("selectitem"))
         {
             if (PlayerPrefs.GetInt("swordorpotion") == 1)
             {
@@ -52,7 +52,7 @@ public class itemmanagerbutton : MonoBehaviour
 
     public void makebuttonclick()//제작버튼
     {
-        if (null != skin.transform.Find("selectitem").gameObject)
+        if (null != skin.transform.Find("selectitem"))
         {
             if (PlayerPrefs.GetInt("swordorpotion") == 1)
             {
@@ -86,7 +86,7 @@ public class itemmanagerbutton : MonoBehaviour
 
     public void upgradebuttonclick()
     {
-        if (null != skin.transform.Find("selectitem").gameObject)
+        if (null != skin.transform.Find("selectitem"))
         {
             if (PlayerPrefs.GetInt("swordorpotion") == 1)//무기면
             {
