@@ -155,6 +155,7 @@ public static class Scenes
         Sound(Obj("sound", player), "blood cut", 0.3f);
 
         GameObject camera = Obj("camera");
+        camera.transform.position = new Vector3(0, 0, -10);
         Add<camera>(camera);
         Add<AudioSource>(Obj("Main Camera", camera), a => a.clip = new AudioClip { length = 100 });
 

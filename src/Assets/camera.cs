@@ -18,7 +18,7 @@ public class camera : MonoBehaviour
         player = GameObject.Find("player");
         tran = GetComponent<Transform>();
 		maincamera=transform.Find("Main Camera").gameObject;
-		basicpositon=maincamera.transform.position;
+		basicpositon=maincamera.transform.localPosition;
         music = transform.Find("Main Camera").GetComponent<AudioSource>();
 
         if (PlayerPrefs.GetInt("music") == 1)
