@@ -133,6 +133,7 @@ public class itemmanagerbutton : MonoBehaviour
                         copy.name = "upgradeselectitem";
                         copy.transform.SetParent(upgradeskin.transform);
                         copy.transform.localPosition = new Vector3(0, 0, 0);
+                        copy.transform.localScale = new Vector3(1, 1, 1);
                         Text text1 = upgradescreen.transform.Find("now").GetComponent<Text>();
                         Text text2 = upgradescreen.transform.Find("nowvalue").GetComponent<Text>();
                         Text text3 = upgradescreen.transform.Find("next").GetComponent<Text>();
