@@ -332,7 +332,7 @@ public class BossTests
         GameObject.Find("golem right arm").transform.eulerAngles = new Vector3(0, 0, 90);
         Enemy.SendMessage("rightfire", 10f);
         bullet arm = GameObject.Find("right bullet(Clone)").GetComponent<bullet>();
-        Assert.Equal((80f, 10f, new Vector2(4, 5), 90f), (arm.speed, arm.damage, (Vector2)arm.transform.position, arm.transform.eulerAngles.z));
+        Assert.Equal((80f, 20f, new Vector2(4, 5), 90f), (arm.speed, arm.damage, (Vector2)arm.transform.position, arm.transform.eulerAngles.z));
         Assert.True(Enemy.transform.Find("sound").Find("lazer").GetComponent<AudioSource>().isPlaying);
     }
 

@@ -172,7 +172,7 @@ public class magicgolem : doubleboss {
     {
         GameObject bullet = Instantiate(rightbullet);
         bullet.GetComponent<bullet>().speed = 80;
-        bullet.GetComponent<bullet>().damage = damage;
+        bullet.GetComponent<bullet>().damage = damagedd * damage;
         bullet.GetComponent<bullet>().time = 5;
         bullet.GetComponent<bullet>().rotate = new Vector3(-1, 0, 0);
         bullet.transform.rotation = rightfirerotate.transform.rotation;
