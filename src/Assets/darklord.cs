@@ -160,7 +160,7 @@ public class darklord : doubleboss
         for(int i = 0; i<12; i ++)
         { 
         GameObject bullet = Instantiate(darkbullet);
-        bullet.transform.rotation = Quaternion.Euler(shottrans.transform.rotation.x, shottrans.transform.rotation.y, shottrans.transform.rotation.z + i*30);
+        bullet.transform.rotation = Quaternion.Euler(shottrans.transform.eulerAngles.x, shottrans.transform.eulerAngles.y, shottrans.transform.eulerAngles.z + i*30);
         bullet.transform.position = new Vector3(shottrans.transform.position.x, shottrans.transform.position.y, bullet.transform.position.z);
         }
     }
