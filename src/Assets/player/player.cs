@@ -105,8 +105,7 @@ public class player : MonoBehaviour {
             potionoff();
             healcool = 0;
             if(sword.transform.GetComponentInChildren<weapenchild>()) {
-                GameObject aaa = sword.transform.GetComponentInChildren<weapenchild>().gameObject;
-                aaa.transform.localScale = new Vector3(0,0,1);
+                sword.transform.GetComponentInChildren<weapenchild>().transform.localScale = new Vector3(0,0,1);
             }
             if(attack1) {
                 playerani.Play("die1");
@@ -119,7 +118,7 @@ public class player : MonoBehaviour {
             transform.Translate(joy.rotate*Time.deltaTime*speed*6, Space.World);
         }
         if(PlayerPrefs.GetInt("optionattack") == 0 && joy.moving && !playerani.isPlaying&&gurugiattackcool<=0 && !lockon) {//내가 회전
-            transform.transform.rotation = Quaternion.RotateTowards(transform.transform.rotation, Quaternion.Euler(0, 0, -Mathf.Atan2(joy.rotate.x, joy.rotate.y) * Mathf.Rad2Deg), 540*Time.deltaTime);
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(0, 0, -Mathf.Atan2(joy.rotate.x, joy.rotate.y) * Mathf.Rad2Deg), 540*Time.deltaTime);
         }
         if(lockon) {
             if(!playerani.isPlaying) {
@@ -392,8 +391,7 @@ public class player : MonoBehaviour {
             potionoff();
             sword.finaldamage = basicdamage;
             if(sword.transform.GetComponentInChildren<weapenchild>()) {
-                GameObject aaa = sword.transform.GetComponentInChildren<weapenchild>().gameObject;
-                aaa.transform.localScale = new Vector3(0,0,1);
+                sword.transform.GetComponentInChildren<weapenchild>().transform.localScale = new Vector3(0,0,1);
             }
             if(attack1) {
                 playerani.Play("damage1");
