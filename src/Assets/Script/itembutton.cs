@@ -98,13 +98,13 @@ public class itembutton : MonoBehaviour {
             else PlayerPrefs.SetInt("swordorpotion", 0);
             if (null != GameObject.Find("selectitem")) Destroy(GameObject.Find("selectitem"));
 
-            GameObject test = Instantiate(transform.Find("item").gameObject);
-            test.name = "selectitem";
-            test.transform.SetParent(screen.transform);
-            test.transform.localPosition = new Vector3(0, 0, 0);
-            test.transform.localScale = new Vector3(1, 1, 1);
-            test.GetComponent<Image>().color = new Vector4(1, 1, 1, 1);
-            screen.GetComponent<skinscreen>().information(test);
+            GameObject copy = Instantiate(transform.Find("item").gameObject);
+            copy.name = "selectitem";
+            copy.transform.SetParent(screen.transform);
+            copy.transform.localPosition = new Vector3(0, 0, 0);
+            copy.transform.localScale = new Vector3(1, 1, 1);
+            copy.GetComponent<Image>().color = new Vector4(1, 1, 1, 1);
+            screen.GetComponent<skinscreen>().information(copy);
         }
     }
 }
