@@ -82,12 +82,12 @@ public class infestmoai : doubleboss {
             transform.Translate(Vector3.down * 3.5f * Time.deltaTime);
             if (attackcool <= -3f)
             {
-                int randomnub = Random.Range(0, 3);
-                if (randomnub == 0)
+                int randomnum = Random.Range(0, 3);
+                if (randomnum == 0)
                     ani.Play("moai runzzi1");
-                if (randomnub == 1)
+                if (randomnum == 1)
                     ani.Play("moai runzzi1");
-                if (randomnub == 2)
+                if (randomnum == 2)
                     ani.Play("moai shot2");
             }
 
