@@ -7,7 +7,7 @@ public class tutorialopen : MonoBehaviour
     GameObject winmenu;
     void Start()
     {
-        tutorialmenu = GameObject.Find("Canvas").transform.Find("tutorial").gameObject;;
+        tutorialmenu = GameObject.Find("Canvas").transform.Find("tutorial").gameObject;
         winmenu = GameObject.Find("Canvas").transform.Find("winmenu").gameObject;
     }
 
