@@ -189,24 +189,24 @@ public class doubleboss : MonoBehaviour
     }
     public void winend()
     {
-        winner act = canvas.transform.Find("winmenu").GetComponent<winner>();
+        winner winscr = canvas.transform.Find("winmenu").GetComponent<winner>();
         Time.timeScale = 0;
-        if (act.level > PlayerPrefs.GetInt(bossname))
+        if (winscr.level > PlayerPrefs.GetInt(bossname))
         {
-            PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + act.Gold);
-            PlayerPrefs.SetInt(bossname, act.level);
-            act.gameObject.transform.Find("Gold").GetComponent<Text>().text = act.Gold + "G + " + act.soul;
+            PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + winscr.Gold);
+            PlayerPrefs.SetInt(bossname, winscr.level);
+            winscr.gameObject.transform.Find("Gold").GetComponent<Text>().text = winscr.Gold + "G + " + winscr.soul;
         }
-        else if (act.level <= PlayerPrefs.GetInt(bossname))
+        else if (winscr.level <= PlayerPrefs.GetInt(bossname))
         {
-            PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + act.Gold/3);
-            act.gameObject.transform.Find("Gold").GetComponent<Text>().text = (act.Gold / 3) + "G + " + act.soul;
+            PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + winscr.Gold/3);
+            winscr.gameObject.transform.Find("Gold").GetComponent<Text>().text = (winscr.Gold / 3) + "G + " + winscr.soul;
         }
-        PlayerPrefs.SetInt(act.soul, PlayerPrefs.GetInt(act.soul) + 1);
-        if (act.swordorpotion1) { PlayerPrefs.SetInt("canmakesword" + act.unlock1, 1); }
-        else { PlayerPrefs.SetInt("canmakepotion" + act.unlock1, 1); }
-        if (act.swordorpotion2) { PlayerPrefs.SetInt("canmakesword" + act.unlock2, 1); }
-        else { PlayerPrefs.SetInt("canmakepotion" + act.unlock2, 1); }
+        PlayerPrefs.SetInt(winscr.soul, PlayerPrefs.GetInt(winscr.soul) + 1);
+        if (winscr.swordorpotion1) { PlayerPrefs.SetInt("canmakesword" + winscr.unlock1, 1); }
+        else { PlayerPrefs.SetInt("canmakepotion" + winscr.unlock1, 1); }
+        if (winscr.swordorpotion2) { PlayerPrefs.SetInt("canmakesword" + winscr.unlock2, 1); }
+        else { PlayerPrefs.SetInt("canmakepotion" + winscr.unlock2, 1); }
         canvas.transform.Find("winmenu").gameObject.SetActive(true);
         PlayerPrefs.Save();
     }
