@@ -105,15 +105,15 @@ public class itemmanagerbutton : MonoBehaviour
                         copy.transform.SetParent(upgradeskin.transform);
                         copy.transform.localPosition = new Vector3(0, 0, 0);
                         copy.transform.localScale = new Vector3(1, 1, 1);
-                        Text text1 = upgradescreen.transform.Find("now").GetComponent<Text>();
-                        Text text2 = upgradescreen.transform.Find("nowvalue").GetComponent<Text>();
-                        Text text3 = upgradescreen.transform.Find("next").GetComponent<Text>();
-                        Text text4 = upgradescreen.transform.Find("nextvalue").GetComponent<Text>();
+                        Text nowtext = upgradescreen.transform.Find("now").GetComponent<Text>();
+                        Text nowvaluetext = upgradescreen.transform.Find("nowvalue").GetComponent<Text>();
+                        Text nexttext = upgradescreen.transform.Find("next").GetComponent<Text>();
+                        Text nextvaluetext = upgradescreen.transform.Find("nextvalue").GetComponent<Text>();
                         upgradecost(upgradescreen, "sword");
-                        text1.text = "Damage";
-                        text3.text = "Damage";
-                        text2.text = ((copy.GetComponent<skinitem>().sworddamage) * Upgradeswordnumber("now")).ToString();
-                        text4.text = ((copy.GetComponent<skinitem>().sworddamage) * Upgradeswordnumber("next")).ToString();
+                        nowtext.text = "Damage";
+                        nexttext.text = "Damage";
+                        nowvaluetext.text = ((copy.GetComponent<skinitem>().sworddamage) * Upgradeswordnumber("now")).ToString();
+                        nextvaluetext.text = ((copy.GetComponent<skinitem>().sworddamage) * Upgradeswordnumber("next")).ToString();
                     }
                 }
             }
@@ -134,15 +134,15 @@ public class itemmanagerbutton : MonoBehaviour
                         copy.transform.SetParent(upgradeskin.transform);
                         copy.transform.localPosition = new Vector3(0, 0, 0);
                         copy.transform.localScale = new Vector3(1, 1, 1);
-                        Text text1 = upgradescreen.transform.Find("now").GetComponent<Text>();
-                        Text text2 = upgradescreen.transform.Find("nowvalue").GetComponent<Text>();
-                        Text text3 = upgradescreen.transform.Find("next").GetComponent<Text>();
-                        Text text4 = upgradescreen.transform.Find("nextvalue").GetComponent<Text>();
+                        Text nowtext = upgradescreen.transform.Find("now").GetComponent<Text>();
+                        Text nowvaluetext = upgradescreen.transform.Find("nowvalue").GetComponent<Text>();
+                        Text nexttext = upgradescreen.transform.Find("next").GetComponent<Text>();
+                        Text nextvaluetext = upgradescreen.transform.Find("nextvalue").GetComponent<Text>();
                         upgradecost(upgradescreen, "potion");
-                        text1.text = "Final heal";
-                        text3.text = "Final heal";
-                        text2.text = ((copy.GetComponent<skinitem>().heal) * Upgradepotionnumber("now")).ToString();
-                        text4.text = ((copy.GetComponent<skinitem>().heal) * Upgradepotionnumber("next")).ToString() + "(amount+1)";
+                        nowtext.text = "Final heal";
+                        nexttext.text = "Final heal";
+                        nowvaluetext.text = ((copy.GetComponent<skinitem>().heal) * Upgradepotionnumber("now")).ToString();
+                        nextvaluetext.text = ((copy.GetComponent<skinitem>().heal) * Upgradepotionnumber("next")).ToString() + "(amount+1)";
                     }
                 }
             }
@@ -218,10 +218,10 @@ public class itemmanagerbutton : MonoBehaviour
     void upgradecost(GameObject upgradescreen, string sorp)
     {
         int upgradelevel = 0;
-        Text text1 = upgradescreen.transform.Find("upgradeGold").GetComponent<Text>();
-        Text text2 = upgradescreen.transform.Find("upgrade1soul").GetComponent<Text>();
-        Text text3 = upgradescreen.transform.Find("upgrade2soul").GetComponent<Text>();
-        Text text4 = upgradescreen.transform.Find("upgrade3soul").GetComponent<Text>();
+        Text goldtext = upgradescreen.transform.Find("upgradeGold").GetComponent<Text>();
+        Text lowsoultext = upgradescreen.transform.Find("upgrade1soul").GetComponent<Text>();
+        Text middlesoultext = upgradescreen.transform.Find("upgrade2soul").GetComponent<Text>();
+        Text highsoultext = upgradescreen.transform.Find("upgrade3soul").GetComponent<Text>();
         if (sorp == "sword")
         {
             upgradelevel = PlayerPrefs.GetInt("swordupgrade" + PlayerPrefs.GetInt("select item"));
@@ -265,10 +265,10 @@ public class itemmanagerbutton : MonoBehaviour
             middlesoulcost = 0;
             highsoulcost = 2;
         }
-        text1.text = "G:" + Goldcost;
-        text2.text = "Low soul:" + lowsoulcost;
-        text3.text = "Middle soul:" + middlesoulcost;
-        text4.text = "High soul:" + highsoulcost;
+        goldtext.text = "G:" + Goldcost;
+        lowsoultext.text = "Low soul:" + lowsoulcost;
+        middlesoultext.text = "Middle soul:" + middlesoulcost;
+        highsoultext.text = "High soul:" + highsoulcost;
     }
 
 }
